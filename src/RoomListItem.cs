@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Room row that shows lock and read-only icons and a rating line.
+/// </summary>
+public class RoomListItem : ListItem
+{
+	public UILabel  BottomLabel;
+	public UISprite LockSprite;
+	public UISprite ReadOnlySprite;
+	public bool     HasPassword
+	{
+		get { return LockSprite.gameObject.activeSelf; }
+		set { LockSprite.gameObject.SetActive(value);  }
+	}
+	public bool     IsReadOnly
+	{
+		get { return ReadOnlySprite.gameObject.activeSelf; }
+		set
+		{
+			ReadOnlySprite.gameObject.SetActive(value);
+			// Without a lock icon the read-only icon moves to x = 165, taking the lock's slot;
+			// HasPassword therefore has to be set before IsReadOnly.
+			if (!HasPassword)
+				ReadOnlySprite.transform.localPosition = new Vector3(165, ReadOnlySprite.transform.localPosition.y, ReadOnlySprite.transform.localPosition.z);
+		}
+	}
+	public void SetBottomText(RoomPack item)
+	{
+		BottomLabel.text = string.Format(Language.Get("RoomListItem_RATING"), item.UserCount, item.MaxUserCount, item.Rating);
+	}
+}
