@@ -1,0 +1,146 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Plays the host's part: sets the data folder, builds each screen's scene, steps the frames,
+/// clicks through the screens and prints what they show.
+/// </summary>
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Application.persistentDataPath = args.Length > 0 ? args[0] : Directory.CreateTempSubdirectory("game").FullName;
+		Console.WriteLine("Data folder: " + Application.persistentDataPath);
+		Paths();
+		Rules();
+		Spinner();
+		Rows();
+		Help();
+		InputDialogs();
+	}
+
+	private static void Paths()
+	{
+		Console.WriteLine("== Save paths and web addresses");
+		Globals.GameType = GameType.Creative;
+		Console.WriteLine("Creative map: " + Constants.SavePathMap);
+		Console.WriteLine("Creative screenshot: " + Constants.ScreenShotSavePathMap);
+		Globals.GameType = GameType.Survival;
+		Console.WriteLine("Survival region: " + Constants.SavePathRegion);
+		Console.WriteLine("Region file 1,-2: " + string.Format(Constants.McrName, 1, -2));
+		Console.WriteLine("Upload: " + Constants.WorldUploadURL);
+		Console.WriteLine("Download: " + Constants.WorldDownloadURL);
+		Console.WriteLine("Price list: " + Constants.PriceListFilePath);
+	}
+
+	private static void Rules()
+	{
+		Console.WriteLine("== Game-mode rules");
+		foreach (var multiplayer in new[] { true, false })
+		{
+			foreach (var gameType in new[] { GameType.Creative, GameType.Survival })
+			{
+				Globals.IsMultiplayerMode = multiplayer;
+				Globals.GameType = gameType;
+				Console.WriteLine("{0} {1}: dig time {2}, survival {3}, reach {4}", multiplayer ? "Multiplayer" : "Single", gameType,
+					Globals.DigTime, Globals.IsSurvival, Globals.InteractionDistance);
+			}
+		}
+		foreach (var mapType in new[] { MapType.Saved, MapType.Random, MapType.Flat, (MapType)7 })
+		{
+			Globals.MapType = mapType;
+			try
+			{
+				Console.WriteLine("{0} map generated: {1}", mapType, Globals.IsGenerated);
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+				Console.WriteLine("{0} map: ArgumentOutOfRangeException", mapType);
+			}
+		}
+	}
+
+	private static void Spinner()
+	{
+		Console.WriteLine("== Spinner");
+		Scene.New();
+		var hidden = Host.Asset("Loader");
+		hidden.SetActive(false);
+		var loader = Scene.Load(Scene.Loader(hidden));
+		var label = Scene.Load(Host.Asset("Loading").AddComponent<LoadingSPLabel>());
+		Scene.Load(Host.Asset("Loading 2").AddComponent<LoadingSPLabel>());
+		Console.WriteLine("LoadingSPLabel.Instance is the first: " + (LoadingSPLabel.Instance == label));
+		loader.Enabled = true;
+		var sprite = loader.GetComponentInChildren<UISprite>().transform;
+		for (var i = 0; i < 13; i++)
+		{
+			Console.Write(sprite.localRotation.eulerAngles.z + " ");
+			Host.Step(0.1f);
+		}
+		loader.Enabled = false;
+		Console.WriteLine("| hidden: " + !loader.gameObject.activeSelf);
+	}
+
+	private static void Rows()
+	{
+		Console.WriteLine("== List rows");
+		Scene.New();
+		var row = Scene.Load(Scene.Row<ListImageItem>("Row"));
+		row.Image = Scene.Add<UISprite>(row.gameObject, "Image");
+		row.OnClick += item => Console.WriteLine("Clicked " + item.Text);
+		row.Text = "First row";
+		row.TextColor = Color.gray;
+		row.Sprite = "diamond";
+		row.SetValue(42);
+		Scene.Click(row);
+		Console.WriteLine("Label {0} {1}, image {2}, value {3}, as text '{4}'", row.Label.text, row.Label.color, row.Image.spriteName,
+			row.GetValue<int>(), row.GetValue());
+		var anchor = Scene.Add<UIWidget>(Scene.Root, "Anchor");
+		anchor.width = 480;
+		row.SetAnchor(anchor.transform);
+		Console.WriteLine("Anchored width: " + row.Widget.width);
+		row.EnableBackground(false);
+		Console.WriteLine("Background shown: " + row.Background.enabled);
+		row.OnPutToPool();
+		Scene.Click(row);
+		Console.WriteLine("In the pool, shown: " + row.Enabled);
+		row.OnGetFromPool();
+		Console.WriteLine("From the pool, shown: " + row.Enabled);
+	}
+
+	private static void Help()
+	{
+		Console.WriteLine("== Help window");
+		Scene.New();
+		var help = Scene.Load(Scene.HelpWnd());
+		Host.Step(0.02f);
+		foreach (var label in help.GetComponentsInChildren<UILabel>())
+		{
+			Console.WriteLine("{0}: '{1}' in {2}", label.name, label.text, label.ambigiousFont);
+		}
+	}
+
+	private static void InputDialogs()
+	{
+		Console.WriteLine("== Input dialog");
+		Scene.New();
+		var input = Scene.Load(Scene.InputWnd<InputCheckboxWnd>("InputWnd"));
+		input.Checkbox = Scene.Add<UIToggle>(input.gameObject, "Checkbox");
+		input.Closed += (result, text) => Console.WriteLine("Closed: {0} '{1}'", result, text);
+		input.Show("Rename", "Enter the world's new name", "World_1", true, "OK", "Cancel", 16, focus: true);
+		Host.Step(0.1f, 2);
+		Console.WriteLine("Shows '{0}', '{1}', text '{2}', selected {3}", input.Label.text, input.Message.text, input.Input.label.text, input.Input.isSelected);
+		input.Input.value = "My castle with a very long name";
+		input.Checked = true;
+		Console.WriteLine("Typed: '{0}', checked {1}", input.Input.value, input.Checked);
+		Scene.Click(input.LeftButton);
+		input.Show("Rename", null, "unused", false, "OK", "Cancel");
+		Scene.Click(input.LeftButton);
+		var message = Scene.Load(Scene.MessageWnd());
+		message.Closed += result => Console.WriteLine("Message box closed: " + result);
+		message.Show("Error", "Something went wrong");
+		Console.WriteLine("Message box: '{0}' '{1}'", message.Label.text, message.Message.text);
+		Scene.Click(message.LeftButton);
+	}
+}

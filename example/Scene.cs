@@ -1,0 +1,164 @@
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The host's part: the scene objects and prefabs the screens need, built in code as a Unity scene
+/// holds them (with the fields its editor would set), and the player's clicks.
+/// </summary>
+public static class Scene
+{
+	public static GameObject Root { get; private set; }
+
+	/// <summary>
+	/// A new scene holding the UI root and, unless told otherwise, the ad service.
+	/// </summary>
+	public static void New(bool withAds = true)
+	{
+		Host.Reset();
+		PlayerPrefs.DeleteAll();
+		Root = Host.Asset("UI Root");
+		Root.AddComponent<UIRoot>();
+		if (withAds)
+		{
+			var ads = Add<AdsService>(Root, "Ads");
+			ads.TopBannerField = Child(Root, "TopBanner").transform;
+			ads.BottomBannerField = Child(Root, "BottomBanner").transform;
+		}
+		Host.Load(Root);
+	}
+
+	/// <summary>
+	/// Puts an object built outside the scene into it, under the UI root.
+	/// </summary>
+	public static T Load<T>(T component) where T : Component
+	{
+		component.transform.parent = Root.transform;
+		return component;
+	}
+
+	/// <summary>
+	/// A click as NGUI delivers it: only on an active object whose collider, if any, is on.
+	/// </summary>
+	public static void Click(Component target)
+	{
+		var collider = target.GetComponent<Collider>();
+		if (target.gameObject.activeInHierarchy && (collider == null || collider.enabled))
+		{
+			target.SendMessage("OnClick");
+		}
+	}
+
+	public static void Set(object target, string field, object value)
+	{
+		Field(target, field).SetValue(target, value);
+	}
+
+	public static T Get<T>(object target, string field)
+	{
+		return (T)Field(target, field).GetValue(target);
+	}
+
+	private static FieldInfo Field(object target, string name)
+	{
+		var type = target.GetType();
+		while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null) type = type.BaseType;
+		return type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+	}
+
+	public static GameObject Child(GameObject parent, string name)
+	{
+		var child = new GameObject(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	public static T Add<T>(GameObject parent, string name) where T : Component, new()
+	{
+		return Child(parent, name).AddComponent<T>();
+	}
+
+	public static UILabel Label(GameObject parent, string name, string text = "")
+	{
+		var label = Add<UILabel>(parent, name);
+		label.text = text;
+		return label;
+	}
+
+	public static UIButtonAdv Button(GameObject parent, string name, string caption)
+	{
+		var button = Add<UIButtonAdv>(parent, name);
+		button.gameObject.AddComponent<BoxCollider>();
+		button.Label = Label(button.gameObject, "Label", caption);
+		return button;
+	}
+
+	/// <summary>
+	/// A list row: its label, background and widget, and a collider for clicks.
+	/// </summary>
+	public static T Row<T>(string name) where T : ListItem, new()
+	{
+		var row = Host.Asset(name);
+		row.AddComponent<BoxCollider>();
+		var item = row.AddComponent<T>();
+		item.Widget = row.AddComponent<UIWidget>();
+		item.Widget.height = 60;
+		item.Background = Add<UISprite>(row, "Background");
+		item.Label = Label(row, "Label");
+		return item;
+	}
+
+	public static UITablePositioned Table(GameObject parent, out UIScrollViewAdv scrollView)
+	{
+		scrollView = Add<UIScrollViewAdv>(parent, "ScrollView");
+		scrollView.gameObject.AddComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 600, 400);
+		return Add<UITablePositioned>(scrollView.gameObject, "Table");
+	}
+
+	public static Loader Loader(GameObject gameObject)
+	{
+		Add<UISprite>(gameObject, "Spinner");
+		return gameObject.AddComponent<Loader>();
+	}
+
+	public static HelpWnd HelpWnd()
+	{
+		var window = Host.Asset("HelpWnd");
+		var help = window.AddComponent<HelpWnd>();
+		Set(help, "_doneBtn", Button(window, "Done", "Done"));
+		Set(help, "_table", Add<UITablePositioned>(window, "Table"));
+		Set(help, "_panel", window.AddComponent<UIPanel>());
+		help.Background = Add<UISprite>(window, "Background");
+		Label(window, "Text", "How to play");
+		return help;
+	}
+
+	public static T InputWnd<T>(string name) where T : InputWnd, new()
+	{
+		var window = Host.Asset(name);
+		window.AddComponent<UIPanel>().depth = 5;
+		var input = window.AddComponent<T>();
+		Dialog(input, true);
+		input.Input = Add<UIInput>(window, "Input");
+		input.Input.label = Label(input.Input.gameObject, "Label");
+		Set(input, "_nguiFont", Host.Asset("NGUI font").AddComponent<UIFont>());
+		Set(input, "_ttfFont", new Font { name = "TTF font" });
+		return input;
+	}
+
+	public static MessageWnd MessageWnd()
+	{
+		var message = Host.Asset("MessageWnd").AddComponent<MessageWnd>();
+		Dialog(message, false);
+		return message;
+	}
+
+	private static void Dialog(DialogWnd dialog, bool rightButton)
+	{
+		dialog.Label = Label(dialog.gameObject, "Title");
+		dialog.Message = Label(dialog.gameObject, "Message");
+		dialog.Background = Add<UISprite>(dialog.gameObject, "Background");
+		dialog.Background.height = 300;
+		dialog.LeftButton = Button(dialog.gameObject, "OK", "OK");
+		if (rightButton) dialog.RightButton = Button(dialog.gameObject, "Cancel", "Cancel");
+	}
+}

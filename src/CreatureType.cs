@@ -1,0 +1,7 @@
+/// <summary>
+/// The kinds of creature.
+/// </summary>
+public enum CreatureType
+{
+	Monster
+}

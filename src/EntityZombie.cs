@@ -1,0 +1,6 @@
+/// <summary>
+/// The game's hostile mob.
+/// </summary>
+public class EntityZombie : EntityMob
+{
+}

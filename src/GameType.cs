@@ -1,0 +1,9 @@
+/// <summary>
+/// The game's modes; World is a world that was downloaded.
+/// </summary>
+public enum GameType
+{
+	Creative,
+	Survival,
+	World
+}

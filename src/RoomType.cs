@@ -1,0 +1,8 @@
+/// <summary>
+/// The kinds of room list.
+/// </summary>
+public enum RoomType
+{
+	Rooms,
+	RoomsReadOnly
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A set of skins sold together.
+/// </summary>
+public class SkinPack
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The kinds of item the store holds.
+/// </summary>
+public enum StoreItemType
+{
+	FreeCoinsItem
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The game's table of list rows.
+/// </summary>
+public class UITablePositioned : UITable
+{
+}
