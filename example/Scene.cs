@@ -44,7 +44,7 @@ public static class Scene
 		var collider = target.GetComponent<Collider>();
 		if (target.gameObject.activeInHierarchy && (collider == null || collider.enabled))
 		{
-			target.SendMessage("OnClick");
+			target.gameObject.SendMessage("OnClick");
 		}
 	}
 

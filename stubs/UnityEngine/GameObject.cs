@@ -13,10 +13,6 @@ namespace UnityEngine
 		// An asset (a prefab) is never in the scene: only Instantiate brings a copy of it in.
 		internal bool asset;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -197,11 +193,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			return gameObjectField.GetComponentsInChildren<T>();
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			gameObjectField.SendMessage(methodName, value);
 		}
 	}
 

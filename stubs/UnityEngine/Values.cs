@@ -53,11 +53,6 @@ namespace UnityEngine
 		{
 			return new Vector3(a.x / d, a.y / d, a.z / d);
 		}
-
-		public override string ToString()
-		{
-			return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
-		}
 	}
 
 	public struct Vector4
