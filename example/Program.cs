@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -18,6 +20,7 @@ public static class Program
 		Rows();
 		Help();
 		InputDialogs();
+		Rooms();
 	}
 
 	private static void Paths()
@@ -142,5 +145,56 @@ public static class Program
 		message.Show("Error", "Something went wrong");
 		Console.WriteLine("Message box: '{0}' '{1}'", message.Label.text, message.Message.text);
 		Scene.Click(message.LeftButton);
+	}
+
+	private static void Rooms()
+	{
+		Console.WriteLine("== Room list");
+		Scene.New();
+		var rooms = Enumerable.Range(1, 120).Select(i => new RoomPack { Id = i, Name = i % 2 == 0 ? "Castle " + i : "Farm " + i,
+			HasPassword = i % 3 == 0, IsReadOnly = i % 5 == 0, UserCount = i % 10, MaxUserCount = 10, Rating = i }).ToList();
+		var list = Scene.Load(Scene.List(RoomType.Rooms));
+		Host.Step(0.02f);
+		list.EndReached += (type, count) => Console.WriteLine("End reached: {0}, {1} rows; loader shown {2}", type, count, list.BottomItemLoader.Enabled);
+		list.AddItems(rooms.Take(50).ToList(), Scene.RoomRow(), row => Console.WriteLine("Clicked room " + row.Text));
+		list.AddItems(rooms.Take(3).ToList(), Scene.RoomRow(), null);
+		PrintRows(list.Table);
+		Scene.Click(list.Table.GetChildList()[1].GetComponent<ListItem>());
+		list.Panel.SetDragAmount(0, 1, false);
+		list.Clear();
+		Console.WriteLine("After Clear: {0} rows", list.Table.transform.childCount);
+		Console.WriteLine("== Room search");
+		Multiplayer.Instance.Rooms.AddRange(rooms);
+		Multiplayer.Instance.Rooms.Insert(0, new RoomPack { Id = 200, Name = "castle", MaxUserCount = 10 });
+		var search = Scene.Load(Scene.SearchWnd());
+		Scene.SearchRooms(search);
+		search.ItemSelected += room => Console.WriteLine("Selected room {0}; window shown {1}", room.Name, search.Enabled);
+		search.Show(null, null, null, false, "Search", "Cancel");
+		Console.WriteLine("Title '{0}', input '{1}'", search.Label.text, search.Input.label.text);
+		search.Input.value = "castle";
+		Scene.Click(search.LeftButton);
+		Console.WriteLine("Loader shown while the server answers: " + search.BottomItemLoader.Enabled);
+		Host.Step(0.02f);
+		PrintRows(search.ResultTable);
+		search.ResultPanel.SetDragAmount(0, 1, false);
+		Host.Step(0.02f);
+		Console.WriteLine("After scrolling to the end: {0} rows", search.ResultTable.transform.childCount);
+		Scene.Click(search.ResultTable.GetChildList()[0].GetComponent<ListItem>());
+		search.Show(null, null, null, false, "Search", "Cancel");
+		search.Input.value = "tower";
+		Scene.Click(search.LeftButton);
+		Host.Step(0.02f);
+		PrintRows(search.ResultTable);
+	}
+
+	private static void PrintRows(UITable table)
+	{
+		var rows = table.GetChildList();
+		foreach (var row in rows.Take(4))
+		{
+			var room = row.GetComponent<RoomListItem>();
+			Console.WriteLine("{0} {1} | {2} | lock {3}, read-only {4}", room.name, room.Text, room.BottomLabel.text, room.HasPassword, room.IsReadOnly);
+		}
+		Console.WriteLine("{0} rows", rows.Count);
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using UnityEngine;
 
@@ -16,6 +17,7 @@ public static class Scene
 	{
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
+		Screen.SetResolution(1280, 720, true);
 		Root = Host.Asset("UI Root");
 		Root.AddComponent<UIRoot>();
 		if (withAds)
@@ -143,6 +145,61 @@ public static class Scene
 		Set(input, "_nguiFont", Host.Asset("NGUI font").AddComponent<UIFont>());
 		Set(input, "_ttfFont", new Font { name = "TTF font" });
 		return input;
+	}
+
+	public static RoomListItem RoomRow()
+	{
+		var row = Row<RoomListItem>("RoomListItem");
+		row.BottomLabel = Label(row.gameObject, "Rating");
+		row.LockSprite = Add<UISprite>(row.gameObject, "Lock");
+		row.ReadOnlySprite = Add<UISprite>(row.gameObject, "ReadOnly");
+		return row;
+	}
+
+	public static List List(RoomType roomType)
+	{
+		var list = Host.Asset("List").AddComponent<List>();
+		list.RoomType = roomType;
+		list.Table = Table(list.gameObject, out list.Panel);
+		list.Label = Label(list.gameObject, "Title", "Rooms");
+		list.BottomItemLoader = Add<BottomItemLoader>(list.Panel.gameObject, "Loading");
+		return list;
+	}
+
+	public static SearchWnd SearchWnd()
+	{
+		var search = InputWnd<SearchWnd>("SearchWnd");
+		search.HideOnClose = false;
+		search.ResultTable = Table(search.gameObject, out search.ResultPanel);
+		search.BottomItemLoader = Add<BottomItemLoader>(search.ResultPanel.gameObject, "Loading");
+		search.ListItem = RoomRow();
+		search.BottomAnchor = Add<UIAnchor>(search.gameObject, "Bottom");
+		return search;
+	}
+
+	/// <summary>
+	/// The menu's part: OK searches the server for the typed name and lists its answer; Cancel
+	/// hides the window.
+	/// </summary>
+	public static void SearchRooms(SearchWnd search)
+	{
+		search.Closed += (result, text) =>
+		{
+			if (result == DefaultWnd.Result.RightButton)
+			{
+				search.Hide();
+				return;
+			}
+			Action<System.Collections.Generic.List<RoomPack>> listed = null;
+			listed = rooms =>
+			{
+				Multiplayer.Instance.SearchRoomListed -= listed;
+				search.AddItems(rooms);
+			};
+			Multiplayer.Instance.SearchRoomListed += listed;
+			search.ClearLists();
+			Multiplayer.Instance.RoomSearch(text, 0);
+		};
 	}
 
 	public static MessageWnd MessageWnd()

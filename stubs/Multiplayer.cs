@@ -1,6 +1,7 @@
 // Stand-in for the game server's client, which can't be had here: it holds the rooms the host gives
 // it and answers room searches from them.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -31,11 +32,17 @@ public class Multiplayer : MonoBehaviour
 	public bool IsUserActive { get; set; }
 
 	/// <summary>
-	/// Answers with at most 50 of the rooms whose names hold the text, from the offset on.
+	/// Answers on the next frame, as the server would later, with at most 50 of the rooms whose
+	/// names hold the text, from the offset on.
 	/// </summary>
 	public void RoomSearch(string text, int offset)
 	{
-		var found = Rooms.Where(r => r.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).Skip(offset).Take(50).ToList();
+		StartCoroutine(Answer(Rooms.Where(r => r.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).Skip(offset).Take(50).ToList()));
+	}
+
+	private IEnumerator Answer(List<RoomPack> found)
+	{
+		yield return null;
 		if (SearchRoomListed != null)
 		{
 			SearchRoomListed(found);
