@@ -21,6 +21,7 @@ public static class Program
 		Help();
 		InputDialogs();
 		Rooms();
+		SavedGames();
 	}
 
 	private static void Paths()
@@ -196,5 +197,33 @@ public static class Program
 			Console.WriteLine("{0} {1} | {2} | lock {3}, read-only {4}", room.name, room.Text, room.BottomLabel.text, room.HasPassword, room.IsReadOnly);
 		}
 		Console.WriteLine("{0} rows", rows.Count);
+	}
+
+	private static void SavedGames()
+	{
+		Console.WriteLine("== Saved games");
+		Scene.New();
+		Scene.SaveWorld("Creative", "Castle", new DateTime(2026, 12, 1, 9, 30, 0), true);
+		Scene.SaveWorld("Creative", "Island", new DateTime(2026, 11, 2, 18, 5, 0), false);
+		Scene.SaveWorld("Survival", "Cave", new DateTime(2026, 12, 5, 14, 0, 0), true);
+		Scene.SaveWorld("Survival", "Desert", new DateTime(2026, 10, 3, 21, 45, 0), false);
+		var window = Scene.Load(Scene.SinglePlayerWnd());
+		window.Closed += result => Console.WriteLine("Closed: {0}, selected {1}, world name {2}", result,
+			window.SelectedItem == null ? null : window.SelectedItem.Text, Globals.WorldName);
+		window.Enabled = true;
+		Host.Step(0.02f, 3);
+		var rows = window.GetComponentsInChildren<SavedGameListItem>();
+		foreach (var row in rows)
+		{
+			Console.WriteLine("{0} {1} | {2} | {3} | screenshot {4}", row.name, row.Text, row.DateLabel.text, row.GameTypeLbl.text,
+				row.ScreenshotTexture.mainTexture == null ? "none" : Path.GetFileName(row.ScreenshotTexture.mainTexture.name));
+		}
+		Scene.Click(rows[1]);
+		window.Enabled = true;
+		Host.Step(0.02f);
+		Scene.Click(window.GetComponentsInChildren<SavedGameListItem>()[0].UploadOnlineButton);
+		window.Enabled = true;
+		Host.PressKey(KeyCode.Escape);
+		Host.Step(0.02f);
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 
@@ -200,6 +201,43 @@ public static class Scene
 			search.ClearLists();
 			Multiplayer.Instance.RoomSearch(text, 0);
 		};
+	}
+
+	public static SinglePlayerWnd SinglePlayerWnd()
+	{
+		var window = Host.Asset("SinglePlayerWnd");
+		window.SetActive(false);
+		var singlePlayer = window.AddComponent<SinglePlayerWnd>();
+		var row = Row<SavedGameListItem>("SavedGameListItem");
+		row.gameObject.AddComponent<UIDragScrollView>();
+		row.DeleteButton = Button(row.gameObject, "Delete", "");
+		row.UploadOnlineButton = Button(row.gameObject, "Upload", "");
+		row.ScreenshotTexture = Add<UITexture>(row.gameObject, "Screenshot");
+		row.DateLabel = Label(row.gameObject, "Date");
+		row.GameTypeLbl = Label(row.gameObject, "GameType");
+		Set(singlePlayer, "_listItem", row);
+		UIScrollViewAdv scrollView;
+		Set(singlePlayer, "_savedGamesUITable", Table(window, out scrollView));
+		Set(singlePlayer, "_savedGamesScrollView", scrollView);
+		foreach (var button in new[] { "_backButton", "_newGameButton", "_moveLeftButton", "_moveRightButton" })
+		{
+			Set(singlePlayer, button, Button(window, button, ""));
+		}
+		Set(singlePlayer, "_title", Label(window, "Title"));
+		Set(singlePlayer, "_bottomPoint", Add<UIAnchor>(window, "Bottom"));
+		return singlePlayer;
+	}
+
+	/// <summary>
+	/// Writes a saved world into the data folder: its level.dat, saved at the given time, and a
+	/// screenshot if asked.
+	/// </summary>
+	public static void SaveWorld(string mode, string name, DateTime saved, bool screenshot)
+	{
+		var folder = Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "Saved", mode, name)).FullName;
+		File.WriteAllText(Path.Combine(folder, "level.dat"), name);
+		File.SetLastWriteTime(Path.Combine(folder, "level.dat"), saved);
+		if (screenshot) File.WriteAllBytes(Path.Combine(folder, "screen.png"), new byte[] { 137, 80, 78, 71 });
 	}
 
 	public static MessageWnd MessageWnd()

@@ -116,7 +116,7 @@ public class SinglePlayerWnd : MonoBehaviour
 			var listItem = (NGUITools.AddChild(_savedGamesUITable.gameObject, _listItem.gameObject).GetComponent<SavedGameListItem>());
 			listItem.name = (i++).ToString("00000");
 			listItem.Init(savedGame, _mapScreenshotCache);
-			_listItem.DragScrollView.scrollView = _savedGamesScrollView;
+			listItem.DragScrollView.scrollView = _savedGamesScrollView;
 			listItem.OnClick += ListItemOnOnClick;
 			listItem.OnDeleteClick+=OnListItemOnDeleteClick;
 			listItem.OnUploadOnlineButtonClick += OnUploadOnlineButtonClick;
