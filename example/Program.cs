@@ -22,6 +22,7 @@ public static class Program
 		InputDialogs();
 		Rooms();
 		SavedGames();
+		FreeCoins();
 	}
 
 	private static void Paths()
@@ -225,5 +226,45 @@ public static class Program
 		window.Enabled = true;
 		Host.PressKey(KeyCode.Escape);
 		Host.Step(0.02f);
+	}
+
+	private static void FreeCoins()
+	{
+		Console.WriteLine("== Free coins");
+		Scene.New();
+		SocialNetwork.AddAccount("@builder", true, false);
+		var window = Scene.Load(Scene.FreeCoinsWnd());
+		window.Closed += () => Console.WriteLine("Free coins closed");
+		window.Show();
+		StoreManager.Instance.SetItems(new FreeCoinsItem("site", FreeCoinsItem.OfferType.VisitWebSite, 50, false, Constants.Links.WebSite),
+			new FreeCoinsItem("tweet", FreeCoinsItem.OfferType.Tweet, 100, false, null),
+			new FreeCoinsItem("video", FreeCoinsItem.OfferType.RewardedVideo, 20, true, null));
+		Action<string> print = step =>
+		{
+			Host.Step(0.05f, 10);
+			Console.WriteLine("{0}: balance {1}, offers [{2}], dimmed {3}, spinner {4}", step, window.CoinsLabel.text,
+				string.Join(", ", window.ContentContainer.GetChildList().Select(o => o.GetComponent<FreeCoinsItemView>().NameLabel.text)),
+				window.FadeSprite.GetComponent<UISprite>().color.a > 0, window.Loader.Enabled);
+		};
+		Func<string, FreeCoinsItemView> offer = name => window.ContentContainer.GetChildList()
+			.Select(o => o.GetComponent<FreeCoinsItemView>()).First(v => v.NameLabel.text == Language.Get("Store_" + name));
+		print("Opened");
+		Scene.Click(offer("VisitWebSite"));
+		print("Web site visited");
+		Scene.Click(offer("Tweet"));
+		var input = Scene.Root.GetComponentInChildren<InputWnd>();
+		print("Tweet offer asks '" + input.Message.text + "'");
+		input.Input.value = "@nobody";
+		Scene.Click(input.LeftButton);
+		print("Checked @nobody: '" + input.Message.text + "', text '" + input.Input.value + "'");
+		input.Input.value = "@builder";
+		Scene.Click(input.LeftButton);
+		print("Checked @builder");
+		Scene.Click(offer("RewardedVideo"));
+		var message = Scene.Root.GetComponentInChildren<MessageWnd>();
+		print("Video: '" + message.Label.text + "' '" + message.Message.text + "'");
+		Scene.Click(message.LeftButton);
+		print("Message closed");
+		Scene.Click(window.BackButton);
 	}
 }

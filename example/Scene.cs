@@ -240,6 +240,35 @@ public static class Scene
 		if (screenshot) File.WriteAllBytes(Path.Combine(folder, "screen.png"), new byte[] { 137, 80, 78, 71 });
 	}
 
+	public static FreeCoinsWnd FreeCoinsWnd()
+	{
+		var window = Host.Asset("FreeCoinsWnd");
+		window.SetActive(false);
+		var freeCoins = window.AddComponent<FreeCoinsWnd>();
+		freeCoins.BackButton = Button(window, "Back", "");
+		freeCoins.ScrollView = Add<UIScrollView>(window, "ScrollView");
+		freeCoins.ContentContainer = Add<UITable>(freeCoins.ScrollView.gameObject, "Offers");
+		freeCoins.CoinsLabel = Label(window, "Coins");
+		freeCoins.TitleLabel = Label(window, "Title");
+		freeCoins.FreeCoinsItemView = Host.Asset("Offer").AddComponent<FreeCoinsItemView>();
+		freeCoins.FreeCoinsItemView.gameObject.AddComponent<BoxCollider>();
+		freeCoins.FreeCoinsItemView.NameLabel = Label(freeCoins.FreeCoinsItemView.gameObject, "Name");
+		freeCoins.FreeCoinsItemView.CoinsLabel = Label(freeCoins.FreeCoinsItemView.gameObject, "Coins");
+		freeCoins.FadeSprite = Add<UISprite>(window, "Fade").gameObject.AddComponent<TweenColor>();
+		freeCoins.FadeSprite.from = new Color(0, 0, 0, 0);
+		freeCoins.FadeSprite.to = new Color(0, 0, 0, 1);
+		freeCoins.FadeSprite.duration = 0.2f;
+		freeCoins.Widget = Add<UIWidget>(window, "Blocker");
+		freeCoins.Widget.gameObject.AddComponent<BoxCollider>();
+		freeCoins.MessageWndPrefab = MessageWnd();
+		freeCoins.InputWndPrefab = InputWnd<InputWnd>("InputWnd");
+		freeCoins.LoaderPrefab = Loader(Host.Asset("Loader"));
+		freeCoins.ClippingPanel = freeCoins.ScrollView.gameObject.AddComponent<UIPanel>();
+		freeCoins.TopAnchor = Add<UISprite>(window, "Top");
+		freeCoins.BottomAnchor = Add<UIAnchor>(window, "Bottom");
+		return freeCoins;
+	}
+
 	public static MessageWnd MessageWnd()
 	{
 		var message = Host.Asset("MessageWnd").AddComponent<MessageWnd>();

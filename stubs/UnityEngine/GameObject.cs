@@ -108,7 +108,9 @@ namespace UnityEngine
 			{
 				foreach (var component in gameObject.components.ToArray())
 				{
+					// A destroyed behaviour compares equal to null, so it is tested by reference.
 					var behaviour = component as Behaviour;
+					var isBehaviour = !ReferenceEquals(behaviour, null);
 					if (gameObject.Live && component.Alive)
 					{
 						if (!component.awoken)
@@ -116,13 +118,13 @@ namespace UnityEngine
 							component.awoken = true;
 							Host.Call(component, "Awake");
 						}
-						if (behaviour != null && behaviour.enabled && !behaviour.onEnabled && gameObject.Live && component.Alive)
+						if (isBehaviour && behaviour.enabled && !behaviour.onEnabled && gameObject.Live && component.Alive)
 						{
 							behaviour.onEnabled = true;
 							Host.Call(component, "OnEnable");
 						}
 					}
-					else if (behaviour != null && behaviour.onEnabled)
+					else if (isBehaviour && behaviour.onEnabled)
 					{
 						behaviour.onEnabled = false;
 						Host.Call(component, "OnDisable");
@@ -284,10 +286,10 @@ namespace UnityEngine
 
 		internal void SetParent(Transform parent)
 		{
-			if (_parent != null) _parent.children.Remove(this);
+			if (!ReferenceEquals(_parent, null)) _parent.children.Remove(this);
 			else Host.roots.Remove(gameObject);
 			_parent = parent;
-			if (_parent != null) _parent.children.Add(this);
+			if (!ReferenceEquals(_parent, null)) _parent.children.Add(this);
 			else if (gameObject.Alive) Host.roots.Add(gameObject);
 		}
 	}
