@@ -23,6 +23,8 @@ public static class Program
 		Rooms();
 		SavedGames();
 		FreeCoins();
+		ReportAbuse();
+		Skins();
 	}
 
 	private static void Paths()
@@ -266,5 +268,54 @@ public static class Program
 		Scene.Click(message.LeftButton);
 		print("Message closed");
 		Scene.Click(window.BackButton);
+	}
+
+	private static void ReportAbuse()
+	{
+		Console.WriteLine("== Report abuse");
+		Scene.New();
+		ChatHistory.Add("Griefer", "I broke your house");
+		ChatHistory.Add("Griefer", "and took your chest");
+		var report = Scene.Load(Scene.ReportAbuseWnd());
+		var message = HUD.Instance.MessageWnd;
+		report.Closed += result => Console.WriteLine("Closed: {0}, player {1}, description '{2}'", result, report.SelectedItem.Text, report.Input.value);
+		report.Show(new List<PlayerInfo> { new PlayerInfo { Name = "Griefer", SkinId = "knight" }, new PlayerInfo { SkinId = "miner" },
+			new PlayerInfo { Name = "Builder", SkinId = "farmer" } });
+		Host.Step(0.02f);
+		var rows = report.Table.GetChildList().Select(r => r.GetComponent<ListImageItem>()).ToList();
+		rows.ForEach(r => Console.WriteLine("{0} {1} skin {2}", r.name, r.Text, r.Sprite));
+		Scene.Click(report.ReportButton);
+		Console.WriteLine("Report without a player: '{0}' '{1}'", message.Label.text, message.Message.text);
+		Scene.Click(rows[0]);
+		Console.WriteLine("Chat shown while the message is open: '{0}'", report.Messages.text);
+		Scene.Click(message.LeftButton);
+		Scene.Click(rows[1]);
+		Console.WriteLine("Chat of Builder: '{0}'", report.Messages.text);
+		Scene.Click(rows[0]);
+		Console.WriteLine("Chat of Griefer: '{0}'", report.Messages.text.Replace("\r\n", " / "));
+		report.Input.value = "  ";
+		Scene.Click(report.ReportButton);
+		Console.WriteLine("Report with a blank description: '{0}'", message.Message.text);
+		Scene.Click(message.LeftButton);
+		report.Input.value = "He broke my house";
+		Scene.Click(report.ReportButton);
+	}
+
+	private static void Skins()
+	{
+		Console.WriteLine("== Skin tiles");
+		Scene.New();
+		var tiles = new[] { "miner", "knight", "robot" }.Select(id =>
+		{
+			var tile = Scene.Load(Scene.SkinTile());
+			tile.Init(SkinHelper.GetSkin(id), new SkinPack());
+			tile.Clicked += t => t.IsSelected = !t.IsSelected;
+			return tile;
+		}).ToList();
+		Scene.Click(tiles[1]);
+		Account.Instance.AddBoughtItem("robot");
+		Host.Step(0.02f);
+		tiles.ForEach(t => Console.WriteLine("{0}: icon {1}, price {2} shown {3}, selected {4}", t.Name.text, t.SkinIcon.spriteName,
+			t.PriceLabel.text, t.PriceField.gameObject.activeSelf, t.Selection.enabled));
 	}
 }

@@ -269,6 +269,43 @@ public static class Scene
 		return freeCoins;
 	}
 
+	public static ReportAbuseWnd ReportAbuseWnd()
+	{
+		var window = Host.Asset("ReportAbuseWnd");
+		window.SetActive(false);
+		var report = window.AddComponent<ReportAbuseWnd>();
+		report.CancelButton = Button(window, "Cancel", "");
+		report.ReportButton = Button(window, "Report", "");
+		foreach (var name in new[] { "0.Lbl", "1.Input", "2.SelectUser" })
+		{
+			Label(Child(window, name), "Label");
+		}
+		report.ListItem = Row<ListImageItem>("PlayerRow");
+		report.ListItem.Image = Add<UISprite>(report.ListItem.gameObject, "Skin");
+		report.Panel = Add<UIScrollView>(Child(window, "Players"), "Panel");
+		report.Table = Add<UITable>(report.Panel.gameObject, "Table");
+		report.Input = Add<UIInput>(window, "Description");
+		report.Input.label = Label(report.Input.gameObject, "Label");
+		report.Input.label.gameObject.AddComponent<UIAnchor>();
+		report.Messages = Label(window, "Messages");
+		var hud = Add<HUD>(Root, "HUD");
+		hud.MessageWnd = Load(MessageWnd());
+		hud.MessageWnd.Enabled = false;
+		return report;
+	}
+
+	public static SkinItemView SkinTile()
+	{
+		var tile = Host.Asset("SkinTile").AddComponent<SkinItemView>();
+		tile.gameObject.AddComponent<BoxCollider>();
+		tile.Name = Label(tile.gameObject, "Name");
+		tile.PriceField = Child(tile.gameObject, "Price").transform;
+		tile.PriceLabel = Label(tile.PriceField.gameObject, "Label");
+		tile.Selection = Add<UISprite>(tile.gameObject, "Selection");
+		tile.SkinIcon = Add<UISprite>(tile.gameObject, "Icon");
+		return tile;
+	}
+
 	public static MessageWnd MessageWnd()
 	{
 		var message = Host.Asset("MessageWnd").AddComponent<MessageWnd>();
