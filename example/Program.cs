@@ -25,6 +25,8 @@ public static class Program
 		FreeCoins();
 		ReportAbuse();
 		Skins();
+		Crafting();
+		Mobs();
 	}
 
 	private static void Paths()
@@ -317,5 +319,45 @@ public static class Program
 		Host.Step(0.02f);
 		tiles.ForEach(t => Console.WriteLine("{0}: icon {1}, price {2} shown {3}, selected {4}", t.Name.text, t.SkinIcon.spriteName,
 			t.PriceLabel.text, t.PriceField.gameObject.activeSelf, t.Selection.enabled));
+	}
+
+	private static void Crafting()
+	{
+		Console.WriteLine("== Recipe row");
+		Scene.New();
+		var atlas = Host.Asset("Items").AddComponent<UIAtlas>();
+		var row = Scene.Load(Scene.CraftRow());
+		row.Init(new Recipe { CraftingResult = new ItemStack(64, 1, 0) }, item => atlas, 400, 3, false);
+		var collider = row.GetComponent<BoxCollider>();
+		Console.WriteLine("'{0}', icon {1} from {2}, count '{3}', label width {4} (row width back: {5}), color {6}", row.Text,
+			row.ToolBtn.Icon.spriteName, row.ToolBtn.Icon.atlas.name, row.ToolBtn.CountLabel.text, row.Label.width,
+			row.CalculateResultWidth(row.Label.width), row.Label.color);
+		Console.WriteLine("Collider size {0}x{1}, center x {2}", collider.size.x, collider.size.y, collider.center.x);
+	}
+
+	private static void Mobs()
+	{
+		Console.WriteLine("== Hostile mob");
+		Scene.New();
+		Entity.Map.SetBlockData(5, 64, 5, new BlockData { SkyLight = 12, BlockLight = 2 });
+		SunLightController.CurrentLightLevelOffset = -2;
+		foreach (var place in new[] { new Vector3(0, 64, 0), new Vector3(5, 64, 5) })
+		{
+			var mob = Scene.Zombie(place);
+			Host.Step(0.02f, 3);
+			Console.WriteLine("At {0},{1},{2}: age after 3 updates {3}, path weight {4:F3}", place.x, place.y, place.z, mob.Age,
+				mob.GetBlockPathWeight((int)place.x, (int)place.y, (int)place.z));
+		}
+		var zombie = Scene.Zombie(Vector3.zero);
+		var target = Host.Asset("Pig").AddComponent<Entity>();
+		zombie.AttackEntityAsMob(target);
+		Console.WriteLine("{0}: attacked health {1}, spawns in light {2} to {3}", zombie.CreatureType, target.Health,
+			zombie.GetMinRequiredSpawnLight(), zombie.GetMaxRequiredSpawnLight());
+		var jump = new JumpEntityHelper(zombie);
+		jump.SetJumping();
+		jump.DoJump();
+		Console.Write("Jumping: " + zombie.IsJumping);
+		jump.DoJump();
+		Console.WriteLine(", next update: " + zombie.IsJumping);
 	}
 }

@@ -306,6 +306,29 @@ public static class Scene
 		return tile;
 	}
 
+	public static CraftListItem CraftRow()
+	{
+		var row = Row<CraftListItem>("CraftListItem");
+		row.ToolBtn = Add<ToolBtn>(row.gameObject, "Tool");
+		row.ToolBtn.Icon = Add<UISprite>(row.ToolBtn.gameObject, "Icon");
+		row.ToolBtn.CountLabel = Label(row.ToolBtn.gameObject, "Count");
+		row.LBackground = Add<UISprite>(row.gameObject, "Side");
+		row.LBackground.width = 10;
+		return row;
+	}
+
+	/// <summary>
+	/// The game's hostile mob, standing at the position, with its model.
+	/// </summary>
+	public static EntityZombie Zombie(Vector3 position)
+	{
+		var mob = Host.Asset("Zombie").AddComponent<EntityZombie>();
+		mob.Model = mob.gameObject.AddComponent<EntityModel>();
+		mob.transform.localPosition = position;
+		Host.Load(mob.gameObject);
+		return mob;
+	}
+
 	public static MessageWnd MessageWnd()
 	{
 		var message = Host.Asset("MessageWnd").AddComponent<MessageWnd>();
