@@ -236,7 +236,7 @@ public static class Program
 	{
 		Console.WriteLine("== Free coins");
 		Scene.New();
-		SocialNetwork.AddAccount("@builder", true, false);
+		SocialNetwork.Instance.AddAccount("@builder", true, false);
 		var window = Scene.Load(Scene.FreeCoinsWnd());
 		window.Closed += () => Console.WriteLine("Free coins closed");
 		window.Show();
@@ -260,9 +260,12 @@ public static class Program
 		print("Tweet offer asks '" + input.Message.text + "'");
 		input.Input.value = "@nobody";
 		Scene.Click(input.LeftButton);
+		Host.Step(0.05f, 2);
 		print("Checked @nobody: '" + input.Message.text + "', text '" + input.Input.value + "'");
 		input.Input.value = "@builder";
 		Scene.Click(input.LeftButton);
+		Host.Step(0.05f);
+		Console.WriteLine("Checking @builder: spinner " + window.Loader.Enabled);
 		print("Checked @builder");
 		Scene.Click(offer("RewardedVideo"));
 		var message = Scene.Root.GetComponentInChildren<MessageWnd>();

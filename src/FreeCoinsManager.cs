@@ -44,12 +44,18 @@ public class FreeCoinsManager
 				OnCoinsGained(item);
 				break;
 			case FreeCoinsItem.OfferType.Tweet:
-				if (SocialNetwork.HasTweeted(text)) OnCoinsGained(item);
-				else OnCoinsGainFailed(CoinsGainFailedReason.CheckTweetProblem);
+				SocialNetwork.Instance.HasTweeted(text, tweeted =>
+				{
+					if (tweeted) OnCoinsGained(item);
+					else OnCoinsGainFailed(CoinsGainFailedReason.CheckTweetProblem);
+				});
 				break;
 			case FreeCoinsItem.OfferType.TwitterFollow:
-				if (SocialNetwork.IsFollower(text)) OnCoinsGained(item);
-				else OnCoinsGainFailed(CoinsGainFailedReason.CheckTwitterFollowProblem);
+				SocialNetwork.Instance.IsFollower(text, follows =>
+				{
+					if (follows) OnCoinsGained(item);
+					else OnCoinsGainFailed(CoinsGainFailedReason.CheckTwitterFollowProblem);
+				});
 				break;
 			case FreeCoinsItem.OfferType.RewardedVideo:
 				AdsManager.ShowRewardedVideo(watched =>

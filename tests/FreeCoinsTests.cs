@@ -9,7 +9,7 @@ public class FreeCoinsTests
 	public FreeCoinsTests()
 	{
 		Scene.New();
-		SocialNetwork.AddAccount("@fan", true, true);
+		SocialNetwork.Instance.AddAccount("@fan", true, true);
 		_window = Scene.Load(Scene.FreeCoinsWnd());
 	}
 
@@ -83,7 +83,10 @@ public class FreeCoinsTests
 		Click(FreeCoinsItem.OfferType.TwitterFollow);
 		input.Input.value = "@fan";
 		Scene.Click(input.LeftButton);
+		Host.Step(0.05f);
+		Assert.True(_window.Loader.Enabled);
 		Assert.Empty(Offers());
+		Assert.False(_window.Loader.Enabled);
 		Assert.Equal(100, Account.Instance.Coins);
 	}
 
