@@ -28,6 +28,7 @@ public class InputDialogTests
 		Assert.Equal("Rename", _input.Label.text);
 		Assert.Equal("New name", _input.Message.text);
 		Assert.Equal("World_1", _input.Input.label.text);
+		Assert.Equal(200f, _input.Position.y);
 		_input.Input.value = "My castle with a very long name";
 		Scene.Click(_input.LeftButton);
 		Assert.Equal(DefaultWnd.Result.LeftButton, _result);
