@@ -45,8 +45,6 @@ public class UIDragScrollView : MonoBehaviour
 /// </summary>
 public class UITable : MonoBehaviour
 {
-	public int padding;
-
 	public List<Transform> GetChildList()
 	{
 		return transform.children.OrderBy(c => c.name, System.StringComparer.Ordinal).ToList();
@@ -59,7 +57,7 @@ public class UITable : MonoBehaviour
 		{
 			var height = NGUIMath.CalculateRelativeWidgetBounds(child).size.y;
 			child.localPosition = new Vector3(child.localPosition.x, y - height * 0.5f, child.localPosition.z);
-			y -= height + padding;
+			y -= height;
 		}
 	}
 }

@@ -129,7 +129,7 @@ namespace UnityEngine
 						behaviour.onEnabled = false;
 						Host.Call(component, "OnDisable");
 					}
-					if (!gameObject.Live) Host.coroutines.RemoveAll(c => c.owner == component);
+					if (!gameObject.Live) Host.coroutines.RemoveAll(c => ReferenceEquals(c.owner, component));
 				}
 			}
 		}
