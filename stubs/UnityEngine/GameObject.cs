@@ -69,18 +69,18 @@ namespace UnityEngine
 			return GetComponentsInChildren<T>().FirstOrDefault();
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
+		public T[] GetComponentsInChildren<T>() where T : Component
 		{
 			var found = new List<T>();
-			Collect(found, includeInactive);
+			Collect(found);
 			return found.ToArray();
 		}
 
-		private void Collect<T>(List<T> found, bool includeInactive) where T : Component
+		private void Collect<T>(List<T> found) where T : Component
 		{
-			if (!Alive || !includeInactive && !activeSelfField) return;
+			if (!Alive || !activeSelfField) return;
 			found.AddRange(components.OfType<T>().Where(c => c));
-			foreach (var child in transform.children.ToArray()) child.gameObject.Collect(found, includeInactive);
+			foreach (var child in transform.children.ToArray()) child.gameObject.Collect(found);
 		}
 
 		public void SendMessage(string methodName, object value = null)
