@@ -143,8 +143,7 @@ public class FreeCoinsWnd : MonoBehaviour
         get { return gameObject.activeSelf; }
         set
         {
-            // Enabled relies on Awake having found an AdsService; with none in the scene,
-            // _adsService is null and this setter throws.
+            // The banner cover is followed only when Awake found an AdsService in the scene.
             IsShowing = value;
 
             gameObject.SetActive(value);
@@ -152,12 +151,12 @@ public class FreeCoinsWnd : MonoBehaviour
             if (value)
             {
                 PlayerInput.Instance.EscapePressed += OnClosed;
-                _adsService.CoverChanged += OnBannerCoverChanged;
+                if (_adsService) _adsService.CoverChanged += OnBannerCoverChanged;
             }
             else
             {
                 PlayerInput.Instance.EscapePressed -= OnClosed;
-                _adsService.CoverChanged -= OnBannerCoverChanged;
+                if (_adsService) _adsService.CoverChanged -= OnBannerCoverChanged;
             }
         }
     }
@@ -176,6 +175,7 @@ public class FreeCoinsWnd : MonoBehaviour
     {
         if (!_storeManager.IsInitialized)
         {
+            _storeManager.MarketUpdated -= InitItems;
             _storeManager.MarketUpdated += InitItems;
             return;
         }
@@ -277,9 +277,9 @@ public class FreeCoinsWnd : MonoBehaviour
             // the screen is dimmed.
             SetButtonsState(!state);
         }
-        catch (Exception)
+        catch (Exception e)
         {
-            Logger.Log(Logger.LogComponents.GuiComponent, "Failed to set fade sprite Free Coins Wnd");
+            Logger.Log(Logger.LogComponents.GuiComponent, "Failed to set fade sprite Free Coins Wnd " + e);
         }
     }
 
@@ -437,13 +437,13 @@ public class FreeCoinsWnd : MonoBehaviour
         }
 
         MessageWnd.Show(messageTitle, message);
-        // Subscribed on every failure and never removed, so repeated failures pile up handlers on
-        // the shared MessageWnd.
+        // OnDialogClosed removes itself, so each failure's message undims the screen once.
         MessageWnd.Closed += OnDialogClosed;
     }
 
     private void OnDialogClosed(DefaultWnd.Result result)
     {
+        MessageWnd.Closed -= OnDialogClosed;
         Immortal.Instance.StartCoroutine(SetLoaderState(false));
     }
 

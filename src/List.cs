@@ -57,7 +57,7 @@ public class List : MonoBehaviour
         // Ids already in the table are dropped from roomPack, which mutates the caller's list, so
         // duplicates across pages are not added twice.
         var alreadyPersistingItems = new List<int>(Table.transform.GetComponentsInChildren<RoomListItem>().Select(i => i.GetValue<RoomPack>().Id));
-        roomPack.RemoveAll(rp => alreadyPersistingItems.Contains(rp.Id));
+        var removedCount = roomPack.RemoveAll(rp => alreadyPersistingItems.Contains(rp.Id));
 
         var count = alreadyPersistingItems.Count;
         foreach (var pack in roomPack)
@@ -78,10 +78,11 @@ public class List : MonoBehaviour
 
         Table.Reposition();
 
-        // Only a full page of 50 new rooms arms loading of the next page; after de-duplication a
-        // full page can count as short and stop paging.
-        if (roomPack.Count == 50)
+        // Only a full page of 50 rooms, counted before de-duplication, arms loading of the next
+        // page, once.
+        if (roomPack.Count + removedCount == 50)
         {
+            Panel.BottomReached -= PanelOnBottomReached;
             Panel.BottomReached += PanelOnBottomReached;
         }
     }

@@ -16,8 +16,10 @@ public class LoadingSPLabel : MonoBehaviour
 
     void OnDestroy()
     {
-        // Clears the static even when a second instance is destroyed, leaving the first
-        // unreachable.
-        Instance = null;
+        // Only the instance held by the static clears it.
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
 }

@@ -179,6 +179,7 @@ public class ReportAbuseWnd : MonoBehaviour
 
 	private void MessageWndOnClosed(DefaultWnd.Result result)
 	{
+		HUD.Instance.MessageWnd.Closed -= MessageWndOnClosed;
 		PlayerInput.Instance.EscapePressed += CancelButtonOnClick;
 		Messages.gameObject.SetActive(true);
 		Panel.gameObject.SetActive(true);

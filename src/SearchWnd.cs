@@ -67,7 +67,7 @@ public class SearchWnd : InputWnd
 		roomPack.Sort(new RoomPack.RoomComparatorByName(_lastSearchText));
 		BottomItemLoader.Enabled = false;
 		var alreadyPersistingItems = ResultTable.transform.GetComponentsInChildren<RoomListItem>().Select(i => i.GetValue<RoomPack>().Id).ToList();
-		roomPack.RemoveAll(rp => alreadyPersistingItems.Contains(rp.Id));
+		var removedCount = roomPack.RemoveAll(rp => alreadyPersistingItems.Contains(rp.Id));
 
 		// An empty page still adds a row with a "no results" message; it has no value and no click
 		// handler.
@@ -101,9 +101,9 @@ public class SearchWnd : InputWnd
 				listItem.transform.localScale    = Vector3.one;
 				listItem.OnClick += ListItemOnClick;
 			}
-			// Only a full page of exactly 50 suggests more results exist, so only then is the next
-			// bottom hit subscribed.
-			if (roomPack.Count==50)
+			// Only a full page of exactly 50, counted before de-duplication, suggests more results
+			// exist, so only then is the next bottom hit subscribed.
+			if (roomPack.Count + removedCount==50)
 				ResultPanel.BottomReached += ResultPanelOnBottomReached;
 		}
 		ResultTable.Reposition();

@@ -45,7 +45,7 @@ public class SinglePlayerWnd : MonoBehaviour
 	}
 
 	/// <summary>
-	/// _adsService is used unchecked here, so this throws when no AdsService exists in the scene.
+	/// The banner cover is followed only when an AdsService exists in the scene.
 	/// </summary>
 	public bool Enabled
 	{
@@ -54,11 +54,11 @@ public class SinglePlayerWnd : MonoBehaviour
 		{
 			IsShoving = value;
 			gameObject.SetActive(value);
-			if(value)
+			if(value && _adsService != null)
 			{
 				_adsService.CoverChanged += OnBannerCoverChanged;
 			}
-			else
+			else if(_adsService != null)
 			{
 				_adsService.CoverChanged -= OnBannerCoverChanged;
 			}

@@ -125,4 +125,18 @@ public class FreeCoinsTests
 		Host.Step(0.02f);
 		Assert.Equal(2, closed);
 	}
+
+	[Fact]
+	public void EscapeClosesTheWindowWithoutAdService()
+	{
+		Scene.New(false);
+		var window = Scene.Load(Scene.FreeCoinsWnd());
+		var closed = 0;
+		window.Closed += () => closed++;
+		window.Show();
+		Host.PressKey(KeyCode.Escape);
+		Host.Step(0.02f);
+		Assert.Equal(1, closed);
+		Assert.False(window.Enabled);
+	}
 }

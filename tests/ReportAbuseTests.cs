@@ -57,6 +57,11 @@ public class ReportAbuseTests
 		Assert.Equal("Spammer", _report.SelectedItem.Text);
 		Assert.Equal("spam", _report.Input.value);
 		Assert.False(ReportAbuseWnd.IsShowing);
+		message.Show("Server", "Restarting");
+		Scene.Click(message.LeftButton);
+		Host.PressKey(KeyCode.Escape);
+		Host.Step(0.02f);
+		Assert.Single(_results);
 	}
 
 	[Fact]

@@ -60,6 +60,9 @@ public class RoomTests
 		list.Panel.SetDragAmount(0, 1, false);
 		Assert.Equal(new[] { 99 }, asked);
 		Assert.True(list.BottomItemLoader.Enabled);
+		list.AddItems(Rooms(144).Skip(94).ToList(), Scene.RoomRow(), null);
+		list.Panel.SetDragAmount(0, 1, false);
+		Assert.Equal(new[] { 99, 144 }, asked);
 	}
 
 	[Fact]
@@ -120,12 +123,19 @@ public class RoomTests
 	[Fact]
 	public void SearchAsksForTheNextPageAtTheEnd()
 	{
-		Multiplayer.Instance.Rooms.AddRange(Rooms(120));
+		Multiplayer.Instance.Rooms.AddRange(Rooms(200));
 		var search = Search("castle");
 		Assert.Equal(50, search.ResultTable.transform.childCount);
 		search.ResultPanel.SetDragAmount(0, 1, false);
 		Host.Step(0.02f);
 		Assert.Equal(100, search.ResultTable.transform.childCount);
 		Assert.Equal("00099", search.ResultTable.GetChildList().Last().name);
+		Multiplayer.Instance.Rooms.InsertRange(0, Rooms(205).Skip(200));
+		for (var page = 0; page < 2; page++)
+		{
+			search.ResultPanel.SetDragAmount(0, 1, false);
+			Host.Step(0.02f);
+		}
+		Assert.Equal(190, search.ResultTable.transform.childCount);
 	}
 }

@@ -77,9 +77,13 @@ public class SavedGameTests
 	}
 
 	[Fact]
-	public void EnablingWithoutAdServiceThrows()
+	public void ClosesWithItsResultWithoutAdService()
 	{
 		Scene.New(false);
-		Assert.Throws<NullReferenceException>(() => Scene.Load(Scene.SinglePlayerWnd()).Enabled = true);
+		var window = Scene.Load(Scene.SinglePlayerWnd());
+		window.Closed += result => _results.Add(result);
+		window.Enabled = true;
+		Scene.Click(Scene.Get<UIButtonAdv>(window, "_backButton"));
+		Assert.Equal(new[] { SinglePlayerWnd.Result.Cancel }, _results);
 	}
 }
