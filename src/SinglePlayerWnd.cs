@@ -54,13 +54,15 @@ public class SinglePlayerWnd : MonoBehaviour
 		{
 			IsShoving = value;
 			gameObject.SetActive(value);
-			if(value && _adsService != null)
+			if(value)
 			{
-				_adsService.CoverChanged += OnBannerCoverChanged;
+				if(_adsService != null)
+					_adsService.CoverChanged += OnBannerCoverChanged;
 			}
-			else if(_adsService != null)
+			else
 			{
-				_adsService.CoverChanged -= OnBannerCoverChanged;
+				if(_adsService != null)
+					_adsService.CoverChanged -= OnBannerCoverChanged;
 			}
 
 			if(value)
