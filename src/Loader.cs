@@ -8,8 +8,8 @@ public class Loader : MonoBehaviour
 {
     public int SpriteCount = 12;
 
-    private UISprite _texture;
-    private int _x;
+    private UISprite _sprite;
+    private int _step;
     private bool _animating;
 
     private const string AnimateName = "Animate";
@@ -21,7 +21,7 @@ public class Loader : MonoBehaviour
 
     void Awake()
     {
-        _texture = transform.GetComponentInChildren<UISprite>();
+        _sprite = transform.GetComponentInChildren<UISprite>();
     }
 
     void OnEnable()
@@ -65,12 +65,12 @@ public class Loader : MonoBehaviour
         var stepDegree = 360 / SpriteCount;
         while (true)
         {
-            this._texture.transform.localRotation = Quaternion.Euler(0, 0, -(this._x++ * stepDegree));
+            this._sprite.transform.localRotation = Quaternion.Euler(0, 0, -(this._step++ * stepDegree));
 
-            // Wraps after SpriteCount frames so _x stays between 0 and SpriteCount - 1.
-            if (_x > SpriteCount - 1)
+            // Wraps after SpriteCount frames so _step stays between 0 and SpriteCount - 1.
+            if (_step > SpriteCount - 1)
             {
-                _x = 0;
+                _step = 0;
             }
 
             yield return new WaitForSeconds(0.1f);
