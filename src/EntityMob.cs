@@ -35,7 +35,7 @@ public abstract class EntityMob : Mob {
     }
 
     public override CreatureType CreatureType {
-        get { return global::CreatureType.Monster; }
+        get { return CreatureType.Monster; }
     }
 
     public override int GetMinRequiredSpawnLight() {

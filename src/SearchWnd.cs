@@ -186,7 +186,7 @@ public class SearchWnd : InputWnd
 		ResultTable.Reposition();
 		ResultPanel.BottomReached -= ResultPanelOnBottomReached;
 		Multiplayer.Instance.SearchRoomListed+=AppendItems;
-		global::Multiplayer.Instance.RoomSearch(_lastSearchText, ResultTable.transform.childCount);
+		Multiplayer.Instance.RoomSearch(_lastSearchText, ResultTable.transform.childCount);
 	}
 
 	public override void Hide ()

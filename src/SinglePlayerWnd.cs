@@ -115,7 +115,7 @@ public class SinglePlayerWnd : MonoBehaviour
 		var i = 0;
 		foreach (var savedGame in _savedGames)
 		{
-			var listItem = (NGUITools.AddChild(_savedGamesUITable.gameObject, _listItem.gameObject).GetComponent<SavedGameListItem>());
+			var listItem = NGUITools.AddChild(_savedGamesUITable.gameObject, _listItem.gameObject).GetComponent<SavedGameListItem>();
 			listItem.name = (i++).ToString("00000");
 			listItem.Init(savedGame, _mapScreenshotCache);
 			listItem.DragScrollView.scrollView = _savedGamesScrollView;
